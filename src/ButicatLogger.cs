@@ -1,5 +1,5 @@
 using UnityEngine;
-using MivaTia.GuiTools;
+using EvbetroStudios.GuiTools;
 
 public class ButicatLogger : MonoBehaviour {
 	private Rect ingameLogArea;

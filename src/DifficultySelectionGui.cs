@@ -1,5 +1,5 @@
 using UnityEngine;
-using MivaTia.GuiTools;
+using EvbetroStudios.GuiTools;
 
 /// <summary>
 /// Lets the player pick a skill level for the partner and both rivals, and stores each choice in

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using EvbetroStudios.GuiTools;
-using EvbetroStudios.GuiTools.Windows;
-using EvbetroStudios.GuiTools.WindowControls;
 using System.Collections.Generic;
 
 public class LoadingGui : MainGuiBase {

@@ -17,7 +17,7 @@ public class UserLeftGui : MonoBehaviour
     {
         messageArea = EvbetroStudios.GuiTools.GuiHelper.GetAlignedArea(400f, 400f, EvbetroStudios.GuiTools.ScreenAlignment.LeftCenter);
         acceptButtonArea = EvbetroStudios.GuiTools.GuiHelper.GetAlignedArea(50f, 50f, EvbetroStudios.GuiTools.ScreenAlignment.MiddleLeft, messageArea);
-        acceptText = I18n.T("Accept");
+        acceptText = I18n.T("Acceptar");
 	}
 	
     private void OnGUI()

@@ -1,0 +1,7 @@
+namespace EvbetroStudios.GuiTools {
+	public enum AspectRatio {
+		fourThree,
+		sixteenTen,
+		sixteenNine
+	}
+}

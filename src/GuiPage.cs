@@ -1,0 +1,10 @@
+public enum GuiPage {
+	Language,
+	Main,
+	MainMenu,
+	Loading,
+	ViewRooms,
+	CreateMatch,
+	EnterPassword,
+	Options
+}

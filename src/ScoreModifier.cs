@@ -1,0 +1,5 @@
+public enum ScoreModifier {
+	Double,
+	ReDouble,
+	SaintVincent
+}

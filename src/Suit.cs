@@ -1,0 +1,6 @@
+public enum Suit {
+	Golds,
+	Swords,
+	Cups,
+	Clubs
+}
