@@ -130,13 +130,19 @@ public class GameManager : MonoBehaviour {
 		}
 		StartCoroutine(ArrangeHand());
 
-		CpuParticipant cpuDealer = participants[dealer] as CpuParticipant;
 		if (dealer == localSeat) {
 			suitSelectionPanel.SetActive(true);
-		} else if (cpuDealer != null) {
-			yield return new WaitForSeconds(1);
-			SetTrump(dealer, (int) LongestSuit(cpuDealer.cards));
+		} else {
+			yield return StartCoroutine(OtherTrump());
 		}
+	}
+
+	/// <summary>
+	/// A computer dealer chooses its longest suit.
+	/// </summary>
+	protected virtual IEnumerator OtherTrump () {
+		yield return new WaitForSeconds(1);
+		SetTrump(dealer, (int) LongestSuit(((CpuParticipant) participants[dealer]).cards));
 	}
 
 	private static int CompareInHand (string card1, string card2) {
@@ -198,17 +204,24 @@ public class GameManager : MonoBehaviour {
 	private IEnumerator BeginTurnAfter (float seconds) {
 		yield return new WaitForSeconds(seconds);
 		dropCardArea.HighlightPlayer(participants[turn].name);
-		CpuParticipant cpu = participants[turn] as CpuParticipant;
 		if (turn == localSeat) {
 			canPlay = true;
 			hand.ForEach(c => StartCoroutine(c.FadeIn()));
 			notificationManager.ShowNotification(I18n.T("És el teu torn"));
-		} else if (cpu != null) {
-			yield return new WaitForSeconds(0.5f);
-			string id = ChooseCard(cpu.cards, skills[turn]);
-			cpu.cards.Remove(id);
-			ShowPlayedCard(id);
+		} else {
+			yield return StartCoroutine(OtherTurn());
 		}
+	}
+
+	/// <summary>
+	/// A computer player plays after a short wait.
+	/// </summary>
+	protected virtual IEnumerator OtherTurn () {
+		CpuParticipant cpu = (CpuParticipant) participants[turn];
+		yield return new WaitForSeconds(0.5f);
+		string id = ChooseCard(cpu.cards, skills[turn]);
+		cpu.cards.Remove(id);
+		ShowPlayedCard(id);
 	}
 
 	/// <summary>

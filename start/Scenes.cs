@@ -124,8 +124,41 @@ public static class Scenes {
 		return seat.transform;
 	}
 
+	/// <summary>
+	/// The card table with the room's waiting panel, and the chat panel with its button and badge
+	/// inside the in-game UI that a pause hides.
+	/// </summary>
 	static void MultiPlayerScene () {
 		AppWarp();
-		Table<MultiPlayerGameManager>();
+		MultiPlayerGameManager game = Table<MultiPlayerGameManager>();
+		game.notifyListener = game.gameObject.AddComponent<MyNotifyListener>();
+		game.roomRequestListener = game.gameObject.AddComponent<MyRoomRequestListener>();
+
+		game.waitingPanel = new GameObject("WaitingPanel");
+		game.waitingPanel.AddComponent<Image>();
+		game.waitingPanel.AddComponent<WaitingPanelResetter>();
+		Child(game.waitingPanel, "Wheel").AddComponent<Image>();
+		Child(game.waitingPanel, "WaitingText").AddComponent<Text>();
+		Child(game.waitingPanel, "PlayersText").AddComponent<Text>();
+
+		GameObject ui = new GameObject("GameUi");
+		ui.AddComponent<DisableOnPause>();
+		GameObject chat = Child(ui, "Chat");
+		chat.AddComponent<Animator>();
+		chat.AddComponent<AudioSource>();
+		ChatManager chatManager = Art(chat.AddComponent<ChatManager>());
+		chatManager.notifyListener = game.notifyListener;
+		Child(chat, "TextInput").AddComponent<InputField>();
+		Child(Child(chat, "ChatTextMask"), "ChatText").AddComponent<Text>();
+		Child(chat, "ChatTitleLabel").AddComponent<Text>();
+		Child(chat, "SendButton").AddComponent<Button>().onClick.AddListener(chatManager.SendChat);
+		Child(chat, "CloseButton").AddComponent<Button>().onClick.AddListener(chatManager.Exits);
+		chatManager.chatNotification = Child(ui, "ChatNotification");
+		Child(chatManager.chatNotification, "Count").AddComponent<Text>();
+		chatManager.chatNotification.SetActive(false);
+		GameObject chatButton = Child(ui, "ChatButton");
+		chatButton.AddComponent<Animator>();
+		chatManager.chatButton = chatButton.AddComponent<ChatButton>();
+		chatButton.AddComponent<Button>().onClick.AddListener(chatManager.Enters);
 	}
 }

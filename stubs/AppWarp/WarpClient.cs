@@ -45,6 +45,14 @@ namespace com.shephertz.app42.gaming.multiplayer.client
             for (int n = events.Count; n > 0; n--) events.Dequeue()();
         }
 
+        // Forgets its connection and unanswered requests, as the server is reset.
+        internal void Forget()
+        {
+            username = null;
+            room = null;
+            events.Clear();
+        }
+
         private void Post<T>(List<T> listeners, Action<T> call) { events.Enqueue(() => listeners.ToList().ForEach(call)); }
         private void Notify(Action<NotifyListener> call) { Post(notifyListeners, call); }
         private bool connected { get { return username != null; } }

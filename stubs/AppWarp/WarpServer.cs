@@ -31,6 +31,8 @@ namespace App42.Gaming
         // A new server: no users, no rooms.
         public static void Reset()
         {
+            foreach (WarpClient client in users.Values) client.Forget();
+            WarpClient.GetInstance().Forget();
             users.Clear();
             rooms.Clear();
         }

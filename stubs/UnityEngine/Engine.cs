@@ -73,11 +73,11 @@ namespace UnityEngine
             Time.time += step;
             foreach (MonoBehaviour mb in Live())
                 if (!mb.started && Alive(mb)) { mb.started = true; Call(mb, "Start"); }
-            foreach (MonoBehaviour mb in Live()) if (Alive(mb)) Call(mb, "Update");
+            foreach (MonoBehaviour mb in Live()) if (Alive(mb) && mb.started) Call(mb, "Update");
             foreach (Coroutine c in coroutines.ToList()) Step(c);
             coroutines.RemoveAll(c => c.done);
             GUI.BeginFrame();
-            foreach (MonoBehaviour mb in Live()) if (Alive(mb)) Call(mb, "OnGUI");
+            foreach (MonoBehaviour mb in Live()) if (Alive(mb) && mb.started) Call(mb, "OnGUI");
             GUI.EndFrame();
             Input.Clear();
             if (pendingLevel != null)
