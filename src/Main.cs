@@ -1227,6 +1227,7 @@ public class Main : MonoBehaviour
 
 	private IEnumerator FromLoadingToMain()
 	{
+		currentGuiPage = GuiPage.Main;
 		StartCoroutine(RightBodyAreaInAnimation());
 		yield return StartCoroutine(HeaderButtonsInAnimation());
 	}	

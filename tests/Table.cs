@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using App42.Gaming;
 using UnityEngine;
@@ -10,7 +11,11 @@ using Xunit;
 /// A fresh engine, server and PlayerPrefs for each test, and the start program's scenes.
 /// </summary>
 public abstract class Table : IDisposable {
+	public static readonly List<Peer> peers = new List<Peer>();
+
 	protected Table () {
+		peers.Clear();
+		I18n.preferredLanguage = SystemLanguage.Catalan;
 		Engine.Reset();
 		WarpServer.Reset();
 		PlayerPrefs.path = null;
@@ -24,9 +29,40 @@ public abstract class Table : IDisposable {
 		Engine.Reset();
 	}
 
+	// One frame, then the seconds given; the other players' clients answer each frame.
 	protected static void Frames (float seconds = 0) {
-		Engine.Frame();
-		Engine.Run(seconds);
+		for (float t = 0; t <= seconds; t += Engine.step) {
+			Engine.Frame();
+			peers.ForEach(p => p.client.Update());
+		}
+	}
+
+	// The player's first start: Catalan chosen before, a nick typed and "Connecta't".
+	protected static void Connect (string nick = "Anna") {
+		PlayerPrefs.SetInt(Main.preferredLanguageKey, (int) SystemLanguage.Catalan);
+		Engine.Load("Main");
+		Frames();
+		Engine.Type(0, nick);
+		Frames();
+		Engine.Click("Connecta't");
+		Frames(1);
+	}
+
+	protected static void Click (string text, float seconds = 1) {
+		Engine.Click(text);
+		Frames(seconds);
+	}
+
+	// "Crea una sala", named, with a password, Obligada and 101 points, accepted.
+	protected static void CreateRoom (string name = "Sala Anna", string password = "") {
+		Click("Crea una sala");
+		Engine.Type(0, name);
+		Frames();
+		Engine.Type(1, password);
+		Frames();
+		Click("Obligada", 0);
+		Click("101", 0);
+		Click("Acceptar", 2);
 	}
 
 	protected static string Screen () {

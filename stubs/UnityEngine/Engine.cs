@@ -185,11 +185,18 @@ namespace UnityEngine
             GameObject go = obj as GameObject;
             if (go != null)
             {
-                foreach (Transform child in go.transform.children.ToList()) Destroy(child.gameObject);
-                foreach (Component c in go.components.ToList()) Destroy(c);
-                go.destroyed = true;
-                objects.Remove(go);
-                if (go.transform.parent != null && !go.transform.parent.destroyed) go.transform.parent = null;
+                // As in Unity, every behaviour of the tree is disabled before any of it is gone.
+                List<GameObject> tree = Tree(go).ToList();
+                foreach (GameObject o in tree.Where(o => o.activeInHierarchy).ToList())
+                    foreach (MonoBehaviour mb in o.components.OfType<MonoBehaviour>().Where(mb => mb.awoken && mb.enabled).ToList()) Call(mb, "OnDisable");
+                foreach (GameObject o in tree)
+                {
+                    foreach (MonoBehaviour mb in o.components.OfType<MonoBehaviour>().Where(mb => mb.awoken).ToList()) Call(mb, "OnDestroy");
+                    o.components.ForEach(c => c.destroyed = true);
+                    o.destroyed = true;
+                    objects.Remove(o);
+                }
+                if (go.transform.parent != null && !go.transform.parent.gameObject.destroyed) go.transform.parent = null;
                 return;
             }
             Component component = (Component)obj;
