@@ -13,15 +13,6 @@ public class MenuTests : Table {
 		return Find<TutorialGui>();
 	}
 
-	// The room's row is the empty button drawn before the row's labels.
-	private static void ClickRoom (string name) {
-		string[] lines = Screen().Split('\n');
-		int row = Array.FindIndex(lines, l => l.EndsWith("label \"" + name + "\""));
-		string button = lines.Take(row).Last(l => l.EndsWith("button \"\""));
-		Engine.ClickControl(int.Parse(button.Trim().Split(' ')[0].Substring(1)));
-		Frames(1);
-	}
-
 	[Fact]
 	public void TheFirstStartAsksTheLanguageAndKeepsIt () {
 		Engine.Load("Main");

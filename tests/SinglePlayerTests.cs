@@ -22,24 +22,6 @@ public class SinglePlayerTests : Table {
 		Frames(3);
 	}
 
-	private static Vector3 OnScreen (Card card) {
-		return Camera.main.WorldToScreenPoint(card.cachedTransform.position);
-	}
-
-	// A finger on the card, moved onto the bottom seat's drop point and lifted.
-	private static void Drag (Card card) {
-		Vector3 from = OnScreen(card);
-		Vector3 to = Camera.main.WorldToScreenPoint(Engine.Find("DropCardArea/PlayerBottom").transform.position);
-		Engine.Touch(from.x, from.y, TouchPhase.Began);
-		Frames();
-		Engine.Touch(to.x, to.y, TouchPhase.Moved);
-		Frames();
-		Engine.Touch(to.x, to.y, TouchPhase.Moved);
-		Frames();
-		Engine.Touch(to.x, to.y, TouchPhase.Ended);
-		Frames();
-	}
-
 	[Fact]
 	public void DraggedCardIsPlayedAndAnInvalidOneReturns () {
 		OpenTable(2);

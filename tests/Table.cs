@@ -72,4 +72,31 @@ public abstract class Table : IDisposable {
 	protected static T Find<T> () where T : Component {
 		return Engine.objects.Select(o => o.GetComponent<T>()).FirstOrDefault(c => c != null);
 	}
+
+	// The room's row is the empty button drawn before the row's labels.
+	protected static void ClickRoom (string name) {
+		string[] lines = Screen().Split('\n');
+		int row = Array.FindIndex(lines, l => l.EndsWith("label \"" + name + "\""));
+		string button = lines.Take(row).Last(l => l.EndsWith("button \"\""));
+		Engine.ClickControl(int.Parse(button.Trim().Split(' ')[0].Substring(1)));
+		Frames(1);
+	}
+
+	protected static Vector3 OnScreen (Card card) {
+		return Camera.main.WorldToScreenPoint(card.cachedTransform.position);
+	}
+
+	// A finger on the card, moved onto the bottom seat's drop point and lifted.
+	protected static void Drag (Card card) {
+		Vector3 from = OnScreen(card);
+		Vector3 to = Camera.main.WorldToScreenPoint(Engine.Find("DropCardArea/PlayerBottom").transform.position);
+		Engine.Touch(from.x, from.y, TouchPhase.Began);
+		Frames();
+		Engine.Touch(to.x, to.y, TouchPhase.Moved);
+		Frames();
+		Engine.Touch(to.x, to.y, TouchPhase.Moved);
+		Frames();
+		Engine.Touch(to.x, to.y, TouchPhase.Ended);
+		Frames();
+	}
 }

@@ -1,0 +1,161 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>
+/// The online table: Anna plays from the menu, Bob, Carla and Dani are other client objects of
+/// the stand-in.
+/// </summary>
+public class OnlineTests : Table {
+	private Peer bob, carla, dani;
+	private MultiPlayerGameManager game;
+
+	private static string Text (string path) {
+		return Engine.Find(path).GetComponent<Text>().text;
+	}
+
+	// Anna creates the room from the menu; Bob, Carla and Dani join it.
+	private string FillRoom () {
+		Connect();
+		CreateRoom();
+		game = Find<MultiPlayerGameManager>();
+		Frames(1);
+		string id = MultiPlayerGameManager.roomData.getId();
+		bob = new Peer("Bob").Join(id);
+		carla = new Peer("Carla").Join(id);
+		dani = new Peer("Dani").Join(id);
+		Frames(1);
+		return id;
+	}
+
+	[Fact]
+	public void TheGameStartsWhenTheRoomIsFull () {
+		Connect();
+		CreateRoom();
+		game = Find<MultiPlayerGameManager>();
+		Frames(1);
+		Assert.Equal("Esperant jugadors...", Text("WaitingPanel/WaitingText"));
+		Assert.Equal("Jugadors a la sala: 1", Text("WaitingPanel/PlayersText"));
+		string id = MultiPlayerGameManager.roomData.getId();
+		bob = new Peer("Bob").Join(id);
+		Frames(0.2f);
+		Assert.Equal("Bob ha entrat a la sala", Text("NotificationGlobe/NotificationText"));
+		Assert.Equal("Jugadors a la sala: 2", Text("WaitingPanel/PlayersText"));
+		carla = new Peer("Carla").Join(id);
+		new Peer("Dani").Join(id);
+		Frames(1);
+		Assert.False(Engine.Find("WaitingPanel").activeSelf);
+		Assert.Equal(MatchState.InPlay, bob.Info(id).getProperties()[Main.matchStateKey]);
+		Assert.Equal(new[] { "Anna", "Bob", "Carla", "Dani" }, game.participants.Select(p => p.name));
+		Assert.Equal("Bob", Text("DropCardArea/PlayerRight/Canvas/TextLabel/PlayerName"));
+		Assert.Equal(1, game.variant);
+		string[] deck = bob.messages.Single(m => m.StartsWith("Anna|deck|")).Split('|')[2].Split(',');
+		Assert.Equal(deck.Take(12).OrderBy(c => c), game.hand.Select(c => c.id).OrderBy(c => c));
+		Assert.True(Engine.Find("SuitSelectionPanel").activeSelf);
+		Assert.True(Engine.Press("SuitSelectionPanel/Copes"));
+		Frames();
+		Assert.Contains("Anna|trump|2", carla.messages);
+	}
+
+	[Fact]
+	public void ATrickIsPlayedAcrossTheFour () {
+		bob = new Peer("Bob").CreateRoom("Sala Bob");
+		Connect();
+		Click("Uneix-te a una sala");
+		ClickRoom("Sala Bob");
+		Frames(1);
+		game = Find<MultiPlayerGameManager>();
+		carla = new Peer("Carla").Join(bob.roomId);
+		dani = new Peer("Dani").Join(bob.roomId);
+		Frames(1);
+		Assert.Equal("Carla", Text("DropCardArea/PlayerRight/Canvas/TextLabel/PlayerName"));
+		Assert.Equal("Bob", Text("DropCardArea/PlayerLeft/Canvas/TextLabel/PlayerName"));
+		bob.Send("deck", string.Join(",", GameManager.allCards));
+		Frames(1);
+		Assert.Equal(GameManager.allCards.Skip(12).Take(12).OrderBy(c => c), game.hand.Select(c => c.id).OrderBy(c => c));
+		bob.Send("trump", "0");
+		Frames(0.3f);
+		Assert.Equal("catalan Golds", Engine.Find("DropCardArea/PlayerLeft/Canvas/SuitImage").GetComponent<Image>().sprite.name);
+		while (!game.canPlay) Frames();
+		Frames(0.5f);
+		Drag(game.hand[0]);
+		Frames(0.5f);
+		Assert.Contains("Anna|card|E2", bob.messages);
+		carla.Send("card", "C1");
+		Frames(1);
+		Card landed = Find<DropCardArea>().activeCards.Single(c => c.id == "C1");
+		Assert.Equal((Vector2) Engine.Find("DropCardArea/PlayerRight").transform.position, (Vector2) landed.cachedTransform.position);
+		dani.Send("card", "B1");
+		Frames(1);
+		bob.Send("card", "O2");
+		Frames(4);
+		Assert.Equal("Bob guanya la basa", Text("NotificationGlobe/NotificationText"));
+		Assert.Equal(9, game.teamPoints[0]);
+	}
+
+	[Fact]
+	public void AUserLeavingStopsTheGame () {
+		string id = FillRoom();
+		bob.client.LeaveRoom(id);
+		Frames(0.5f);
+		UserLeftGui userLeft = Find<UserLeftGui>();
+		Assert.Equal("Bob ha marxat de la sala. La partida no pot continuar", userLeft.text);
+		Assert.Equal(id, userLeft.roomId);
+		Click("Acceptar");
+		Assert.Null(Find<UserLeftGui>());
+		Assert.Equal(new[] { "Carla", "Dani" }, carla.Info(id).getJoinedUsers());
+	}
+
+	[Fact]
+	public void ALostConnectionPausesTheGame () {
+		FillRoom();
+		Card card = game.hand[0];
+		game.canPlay = true;
+		bob.client.DropConnection();
+		Frames(0.2f);
+		Assert.True(GameManager.isPaused);
+		Assert.False(Engine.Find("GameUi").activeSelf);
+		Assert.Equal("S'ha perdut la connexió amb Bob. Intentant reconnectar...", Text("NotificationGlobe/NotificationText"));
+		Vector3 point = OnScreen(card);
+		Engine.Touch(point.x, point.y, TouchPhase.Began);
+		Frames();
+		Assert.Null(Find<CardController>().selectedCard);
+		bob.client.RecoverConnection();
+		Frames(0.2f);
+		Assert.False(GameManager.isPaused);
+		Engine.Touch(point.x, point.y, TouchPhase.Began);
+		Frames();
+		Assert.Equal(card, Find<CardController>().selectedCard);
+	}
+
+	[Fact]
+	public void TheChatShowsTheRoomsLinesAndCountsThemWhileClosed () {
+		Connect();
+		CreateRoom();
+		bob = new Peer("Bob").Join(MultiPlayerGameManager.roomData.getId());
+		Frames(0.5f);
+		Assert.Equal("Xat", Text("GameUi/Chat/ChatTitleLabel"));
+		Assert.True(Engine.Press("GameUi/ChatButton"));
+		Assert.False(Engine.Find("GameUi/ChatButton").GetComponent<Button>().interactable);
+		Assert.True(Engine.Write("GameUi/Chat/TextInput", "Hola   a\n tots"));
+		Engine.Press("GameUi/Chat/SendButton");
+		Frames(0.2f);
+		Engine.Press("GameUi/Chat/SendButton");
+		Frames(0.2f);
+		Assert.Equal("\n<b>Anna:</b> Hola a tots", Text("GameUi/Chat/ChatTextMask/ChatText"));
+		Engine.Press("GameUi/Chat/CloseButton");
+		bob.client.SendChat("abcdefghijklmnopqrstu");
+		bob.client.SendChat("dos");
+		Frames(0.2f);
+		Assert.EndsWith("<b>Bob:</b> abcdefghijklmno\n<b>Bob:</b> dos", Text("GameUi/Chat/ChatTextMask/ChatText"));
+		Assert.Equal("2", Text("GameUi/ChatNotification/Count"));
+		for (int i = 0; i < 55; i++) {
+			bob.client.SendChat(i.ToString());
+		}
+		Frames(0.2f);
+		string chat = Text("GameUi/Chat/ChatTextMask/ChatText");
+		Assert.Equal(50, chat.Split('\n').Length - 1);
+		Assert.EndsWith("<b>Bob:</b> 54", chat);
+	}
+}
