@@ -20,7 +20,6 @@ namespace UnityEngine
         public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
         public static float Distance(Vector2 a, Vector2 b) { return (a - b).magnitude; }
         public static Vector2 Lerp(Vector2 a, Vector2 b, float t) { t = Mathf.Clamp01(t); return a + (b - a) * t; }
-        public override string ToString() { return "(" + x.ToString("0.00") + ", " + y.ToString("0.00") + ")"; }
     }
 
     public struct Vector3
@@ -45,8 +44,6 @@ namespace UnityEngine
             float distance = toTarget.magnitude;
             return distance <= maxDistanceDelta || distance == 0 ? target : current + toTarget * (maxDistanceDelta / distance);
         }
-
-        public override string ToString() { return "(" + x.ToString("0.00") + ", " + y.ToString("0.00") + ", " + z.ToString("0.00") + ")"; }
     }
 
     // Only rotations about z are kept: the angle in degrees.
@@ -81,7 +78,6 @@ namespace UnityEngine
         public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
         public Vector2 position { get { return new Vector2(x, y); } set { x = value.x; y = value.y; } }
         public bool Contains(Vector2 p) { return p.x >= x && p.x < x + width && p.y >= y && p.y < y + height; }
-        public bool Contains(Vector3 p) { return Contains((Vector2)p); }
     }
 
     public static class Mathf

@@ -33,7 +33,6 @@ namespace UnityEngine
             return copy.components[component.gameObject.components.IndexOf(component)];
         }
 
-        public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
         public static void Destroy(Object obj) { Engine.Destroy(obj); }
 
         public static void DontDestroyOnLoad(Object obj)
@@ -129,7 +128,6 @@ namespace UnityEngine
     {
         internal bool awoken, started;
         public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
-        public void StopAllCoroutines() { Engine.coroutines.ForEach(c => { if (c.owner == this) c.done = true; }); }
     }
 
     public class Transform : Component
@@ -152,8 +150,6 @@ namespace UnityEngine
         }
 
         public Transform root { get { return _parent == null ? this : _parent.root; } }
-        public int childCount { get { return children.Count; } }
-        public Transform GetChild(int index) { return children[index]; }
 
         public Vector3 position
         {

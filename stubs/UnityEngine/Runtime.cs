@@ -97,7 +97,6 @@ namespace UnityEngine
         public static string GetString(string key, string defaultValue = "") { return values.ContainsKey(key) ? values[key] : defaultValue; }
         public static void SetInt(string key, int value) { Set(key, value.ToString()); }
         public static void SetString(string key, string value) { Set(key, value.Replace('\n', ' ').Replace('\t', ' ')); }
-        public static void DeleteAll() { values.Clear(); Save(); }
 
         private static void Set(string key, string value)
         {

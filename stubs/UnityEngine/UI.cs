@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine's uGUI (UnityEngine.UI) and UnityEvents (UnityEngine.Events).
 using System.Collections.Generic;
-using System.Linq;
 using UnityEngine.Events;
 
 namespace UnityEngine.Events
@@ -12,7 +11,7 @@ namespace UnityEngine.Events
     {
         private readonly List<UnityAction> listeners = new List<UnityAction>();
         public void AddListener(UnityAction call) { listeners.Add(call); }
-        public void Invoke() { listeners.ToArray().ToList().ForEach(l => l()); }
+        public void Invoke() { foreach (UnityAction call in listeners.ToArray()) call(); }
     }
 
     public class UnityEvent<T0>
@@ -20,7 +19,7 @@ namespace UnityEngine.Events
         private readonly List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
         public void AddListener(UnityAction<T0> call) { listeners.Add(call); }
         public void RemoveListener(UnityAction<T0> call) { listeners.Remove(call); }
-        public void Invoke(T0 arg0) { listeners.ToArray().ToList().ForEach(l => l(arg0)); }
+        public void Invoke(T0 arg0) { foreach (UnityAction<T0> call in listeners.ToArray()) call(arg0); }
     }
 }
 
