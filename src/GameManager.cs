@@ -229,10 +229,8 @@ public class GameManager : MonoBehaviour {
 	/// </summary>
 	protected void ShowPlayedCard (string id) {
 		Card card = MakeCard(id, Vector2.zero);
-		card.collider2D.enabled = false;
-		card.cachedRenderer.sortingOrder = 14 + trick.Count;
 		dropCardArea.DropCard(card, false);
-		StartCoroutine(CardPlayed(id));
+		StartCoroutine(CardPlayed(card));
 	}
 
 	public bool isValidMove (Card card) {
@@ -242,15 +240,18 @@ public class GameManager : MonoBehaviour {
 	public virtual IEnumerator PlayCard (Card card) {
 		canPlay = false;
 		hand.Remove(card);
-		card.collider2D.enabled = false;
-		card.cachedRenderer.sortingOrder = 14 + trick.Count;
 		yield return StartCoroutine(ArrangeHand());
 		hand.ForEach(c => StartCoroutine(c.FadeOut()));
-		yield return StartCoroutine(CardPlayed(card.id));
+		yield return StartCoroutine(CardPlayed(card));
 	}
 
-	private IEnumerator CardPlayed (string id) {
-		trick.Add(new KeyValuePair<int, string>(turn, id));
+	/// <summary>
+	/// The card joins the trick: on top of the cards before it, and no longer to be picked.
+	/// </summary>
+	private IEnumerator CardPlayed (Card card) {
+		card.collider2D.enabled = false;
+		card.cachedRenderer.sortingOrder = 14 + trick.Count;
+		trick.Add(new KeyValuePair<int, string>(turn, card.id));
 		yield return new WaitForSeconds(0.5f);
 		if (trick.Count < maxPlayers) {
 			turn = (turn + 1) % maxPlayers;
