@@ -977,6 +977,10 @@ public class Main : MonoBehaviour
 		{
 			InstantiateTutorial(joinRoomErrorText, true);
 			Debug.Log(eventObj.getResult());
+			if (currentGuiPage == GuiPage.Loading)
+			{
+				StartCoroutine(FromLoadingToViewRooms());
+			}
 		}
 	}
 

@@ -130,7 +130,8 @@ public class MenuTests : Table {
 
 	[Fact]
 	public void ALockedRoomAsksItsPassword () {
-		new Peer("Bob").CreateRoom("Tancada", "clau");
+		Peer bob = new Peer("Bob").CreateRoom("Tancada", "clau");
+		new Peer("Carla").CreateRoom("Altra", "clau");
 		Connect();
 		Click("Uneix-te a una sala");
 		ClickRoom("Tancada");
@@ -146,10 +147,21 @@ public class MenuTests : Table {
 		Assert.Contains("La clau introduïda és incorrecta", Overlay().text);
 		Engine.Click(10, 10);
 		Frames(1);
+		new Peer("Dani").Join(bob.roomId);
+		new Peer("Eva").Join(bob.roomId);
+		new Peer("Fina").Join(bob.roomId);
 		Engine.Type(0, "clau");
 		Frames();
 		Click("Acceptar", 2);
-		Assert.Equal("MultiPlayerGame", Engine.currentScene);
+		Assert.Contains("No has pogut unir-te a la sala", Overlay().text);
+		Assert.Equal(GuiPage.ViewRooms, Main.currentGuiPage);
+		Engine.Click(10, 10);
+		Frames(1);
+		ClickRoom("Altra");
+		Engine.Type(0, "clau");
+		Frames();
+		Click("Acceptar", 2);
+		Assert.Equal("Altra", MultiPlayerGameManager.roomData.getName());
 	}
 
 	[Fact]
