@@ -20,6 +20,7 @@ public class MultiPlayerGameManager : GameManager {
 	public MyNotifyListener notifyListener;
 	public MyRoomRequestListener roomRequestListener;
 	public GameObject waitingPanel;
+	public GameObject gameUi;
 
 	private WarpClient myGame;
 	private string localName;
@@ -153,5 +154,6 @@ public class MultiPlayerGameManager : GameManager {
 
 	private void UserResumed (string username) {
 		isPaused = false;
+		gameUi.SetActive(true);
 	}
 }

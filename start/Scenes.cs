@@ -141,7 +141,7 @@ public static class Scenes {
 		Child(game.waitingPanel, "WaitingText").AddComponent<Text>();
 		Child(game.waitingPanel, "PlayersText").AddComponent<Text>();
 
-		GameObject ui = new GameObject("GameUi");
+		GameObject ui = game.gameUi = new GameObject("GameUi");
 		ui.AddComponent<DisableOnPause>();
 		GameObject chat = Child(ui, "Chat");
 		chat.AddComponent<Animator>();

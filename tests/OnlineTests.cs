@@ -124,6 +124,7 @@ public class OnlineTests : Table {
 		bob.client.RecoverConnection();
 		Frames(0.2f);
 		Assert.False(GameManager.isPaused);
+		Assert.True(Engine.Press("GameUi/ChatButton"));
 		Engine.Touch(point.x, point.y, TouchPhase.Began);
 		Frames();
 		Assert.Equal(card, Find<CardController>().selectedCard);
