@@ -42,6 +42,7 @@ public class GameManager : MonoBehaviour {
 	public List<KeyValuePair<int, string>> trick = new List<KeyValuePair<int, string>>();
 	public int[] skills = new int[4];
 	public int[] teamPoints = new int[2];
+	public int[] matchPoints = new int[2];
 	public Suit? trump;
 	public int variant;
 	public int deck;
@@ -50,6 +51,7 @@ public class GameManager : MonoBehaviour {
 
 	protected Participant localParticipant;
 	protected DropCardArea dropCardArea;
+	protected int handsPlayed;
 	private int tricksPlayed;
 
 	public bool canPlay {
@@ -275,16 +277,31 @@ public class GameManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Both teams' points of the hand, doubled in Botifarra; then the next dealer deals.
+	/// Of the hand's 72 points, the team that took more than 36 adds the excess to its match total,
+	/// doubled in Botifarra; both totals show. Then the next dealer deals, or the match ends.
 	/// </summary>
 	private IEnumerator EndHand () {
 		int multiplier = trump == null ? 2 : 1;
-		notificationManager.ShowNotification(I18n.T("El teu equip") + ": " + teamPoints[localSeat % 2] * multiplier + "   "
-			+ I18n.T("Equip rival") + ": " + teamPoints[1 - localSeat % 2] * multiplier);
+		matchPoints[Array.IndexOf(teamPoints, teamPoints.Max())] += (teamPoints.Max() - 36) * multiplier;
+		handsPlayed++;
+		int us = localSeat % 2;
+		notificationManager.ShowNotification(I18n.T("El teu equip") + ": " + matchPoints[us] + "   "
+			+ I18n.T("Equip rival") + ": " + matchPoints[1 - us]);
 		dropCardArea.ClearSuitImagesAndScoreText();
 		dealer = (dealer + 1) % maxPlayers;
 		yield return new WaitForSeconds(3);
-		NextHand();
+		if (!MatchOver()) {
+			NextHand();
+		} else if (matchPoints[us] != matchPoints[1 - us]) {
+			notificationManager.ShowNotification(I18n.T(matchPoints[us] > matchPoints[1 - us] ? "Has guanyat!" : "Has perdut"));
+		}
+	}
+
+	/// <summary>
+	/// The single-player table has no target: it keeps dealing.
+	/// </summary>
+	protected virtual bool MatchOver () {
+		return false;
 	}
 
 	/// <summary>

@@ -51,7 +51,7 @@ public class Main : MonoBehaviour
 	string roomName;
 	private string password = string.Empty;
 	private string[] variantStrings;
-	private string[] scoreStrings = new string[] {"51", "101", "151", "8D"};
+	public static readonly string[] scoreStrings = new string[] {"51", "101", "151", "8D"};
 
 	private bool isBackButtonPressed;
 	public Texture2D backButtonTexture;

@@ -24,6 +24,7 @@ public class MultiPlayerGameManager : GameManager {
 
 	private WarpClient myGame;
 	private string localName;
+	private string target;
 	private List<string> users = new List<string>();
 	private readonly List<string[]> received = new List<string[]>();
 
@@ -54,6 +55,7 @@ public class MultiPlayerGameManager : GameManager {
 
 	private void GetLiveRoomInfoDone (LiveRoomInfoEvent eventObj) {
 		variant = int.Parse(eventObj.getProperties()[Main.preferredVariantKey].ToString());
+		target = Main.scoreStrings[int.Parse(eventObj.getProperties()[Main.preferredScoreKey].ToString())];
 		users = eventObj.getJoinedUsers().Union(users).ToList();
 		ShowPlayers();
 	}
@@ -88,6 +90,13 @@ public class MultiPlayerGameManager : GameManager {
 		if (roomData.getRoomOwner() == localName) {
 			Send("deck", string.Join(",", Shuffle()));
 		}
+	}
+
+	/// <summary>
+	/// The room's target: a total to reach, or "8D", eight hands dealt.
+	/// </summary>
+	protected override bool MatchOver () {
+		return target == "8D" ? handsPlayed == 8 : matchPoints.Max() >= int.Parse(target);
 	}
 
 	private void Send (string kind, string value) {

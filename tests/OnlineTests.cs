@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -16,9 +17,9 @@ public class OnlineTests : Table {
 	}
 
 	// Anna creates the room from the menu; Bob, Carla and Dani join it.
-	private string FillRoom () {
+	private string FillRoom (string score = "101") {
 		Connect();
-		CreateRoom();
+		CreateRoom(score: score);
 		game = Find<MultiPlayerGameManager>();
 		Frames(1);
 		string id = MultiPlayerGameManager.roomData.getId();
@@ -92,6 +93,59 @@ public class OnlineTests : Table {
 		Frames(4);
 		Assert.Equal("Bob guanya la basa", Text("NotificationGlobe/NotificationText"));
 		Assert.Equal(9, game.teamPoints[0]);
+	}
+
+	// Bob, Carla and Dani play as computer players of skill 1 would, with the table's rules, and
+	// choose the trump given when they deal; Anna chooses Botifarra and plays allowed cards. The
+	// seeds deal a match that Anna's team loses at 51 and one that it wins after eight hands.
+	[Theory]
+	[InlineData("51", "0", 7)]
+	[InlineData("8D", "4", 1)]
+	public void TheMatchEndsAtTheRoomsTarget (string score, string trump, int seed) {
+		UnityEngine.Random.InitState(seed);
+		FillRoom(score);
+		Peer[] others = { null, bob, carla, dani };
+		List<string>[] cards = { null, new List<string>(), new List<string>(), new List<string>() };
+		Text notification = Engine.Find("NotificationGlobe/NotificationText").GetComponent<Text>();
+		int[] totals = new int[2];
+		int decks = 0, hands = 0, before = 0;
+		string[] deck = null;
+		for (int frame = 0; frame < 100000 && !notification.text.StartsWith("Has "); frame++) {
+			// A new deck once the table has cleared the last hand's points; its cards once the
+			// seat after the dealer leads.
+			string[] next = game.teamPoints.Sum() == 72 ? null : bob.messages.Where(m => m.StartsWith("Anna|deck|")).Skip(decks).Select(m => m.Split('|')[2].Split(',')).FirstOrDefault();
+			if (next != null) {
+				deck = next;
+				decks++;
+				if (game.dealer > 0) others[game.dealer].Send("trump", trump);
+			}
+			for (int seat = 1; deck != null && game.turn == (game.dealer + 1) % 4 && seat < 4; seat++) {
+				cards[seat] = deck.Skip(seat * 12).Take(12).ToList();
+			}
+			deck = game.turn == (game.dealer + 1) % 4 ? null : deck;
+			int turn = game.turn;
+			if (turn > 0 && cards[turn].Count > 0 && cards[turn].Count == game.hand.Count + game.trick.Count(t => t.Key == 0) && !game.trick.Any(t => t.Key == turn)) {
+				string card = game.ChooseCard(cards[turn], 1);
+				cards[turn].Remove(card);
+				others[turn].Send("card", card);
+			}
+			Engine.Press("SuitSelectionPanel/Botifarra");
+			if (game.canPlay) {
+				Frames(0.5f);
+				Drag(game.hand.First(game.isValidMove));
+			}
+			if (game.teamPoints.Sum() == 72 && hands < decks) {
+				hands++;
+				before = totals.Max();
+				totals[game.teamPoints[0] > 36 ? 0 : 1] += (game.teamPoints.Max() - 36) * (game.trump == null ? 2 : 1);
+				Assert.Equal("El teu equip: " + totals[0] + "   Equip rival: " + totals[1], notification.text);
+			}
+			Frames();
+		}
+		Frames(5);
+		Assert.Equal(totals[0] > totals[1] ? "Has guanyat!" : "Has perdut", notification.text);
+		Assert.Equal(hands, bob.messages.Count(m => m.StartsWith("Anna|deck|")));
+		Assert.True(score == "8D" ? hands == 8 : before < 51 && totals.Max() >= 51);
 	}
 
 	[Fact]

@@ -70,7 +70,8 @@ public class SinglePlayerHandTests : Table {
 		}
 		Assert.Empty(game.hand);
 		Assert.Equal(72, game.teamPoints.Sum());
-		Assert.Equal("El teu equip: " + game.teamPoints[0] * 2 + "   Equip rival: " + game.teamPoints[1] * 2, notification.text);
+		Assert.Equal(game.teamPoints.Max() - 36, game.matchPoints.Sum() / 2);
+		Assert.Equal("El teu equip: " + game.matchPoints[0] + "   Equip rival: " + game.matchPoints[1], notification.text);
 	}
 
 	// As CardController does when a valid card is released on the drop point.

@@ -53,15 +53,15 @@ public abstract class Table : IDisposable {
 		Frames(seconds);
 	}
 
-	// "Crea una sala", named, with a password, Obligada and 101 points, accepted.
-	protected static void CreateRoom (string name = "Sala Anna", string password = "") {
+	// "Crea una sala", named, with a password, Obligada and the target score, accepted.
+	protected static void CreateRoom (string name = "Sala Anna", string password = "", string score = "101") {
 		Click("Crea una sala");
 		Engine.Type(0, name);
 		Frames();
 		Engine.Type(1, password);
 		Frames();
 		Click("Obligada", 0);
-		Click("101", 0);
+		Click(score, 0);
 		Click("Acceptar", 2);
 	}
 
