@@ -119,10 +119,12 @@ public class OnlineTests : Table {
 				decks++;
 				if (game.dealer > 0) others[game.dealer].Send("trump", trump);
 			}
-			for (int seat = 1; deck != null && game.turn == (game.dealer + 1) % 4 && seat < 4; seat++) {
-				cards[seat] = deck.Skip(seat * 12).Take(12).ToList();
+			if (deck != null && game.turn == (game.dealer + 1) % 4) {
+				for (int seat = 1; seat < 4; seat++) {
+					cards[seat] = deck.Skip(seat * 12).Take(12).ToList();
+				}
+				deck = null;
 			}
-			deck = game.turn == (game.dealer + 1) % 4 ? null : deck;
 			int turn = game.turn;
 			if (turn > 0 && cards[turn].Count > 0 && cards[turn].Count == game.hand.Count + game.trick.Count(t => t.Key == 0) && !game.trick.Any(t => t.Key == turn)) {
 				string card = game.ChooseCard(cards[turn], 1);
