@@ -23,8 +23,6 @@ public class LoadingGui : MainGuiBase {
 
 		loadingWheelArea = new BRect(GuiHelper.GetAlignedArea(300, 300, ScreenAlignment.UPPER_CENTER, mainGui.rightBodyArea.rect, true));
 		loadingWheelOriginalY = loadingWheelArea.y;
-
-		pivot = new Vector2(loadingWheelArea.x + loadingWheelArea.width * 0.5f, loadingWheelArea.y + loadingWheelArea.height * 0.5f);
 	}
 
 	public override void ShowGui() {
@@ -38,6 +36,7 @@ public class LoadingGui : MainGuiBase {
 		// Save the GUI matrix before rotating and restore it after drawing, so only the wheel is
 		// rotated and later GUI calls are drawn upright.
 		Matrix4x4 svMat = GUI.matrix;
+		pivot = new Vector2(loadingWheelArea.x + loadingWheelArea.width * 0.5f, loadingWheelArea.y + loadingWheelArea.height * 0.5f);
 		GUIUtility.RotateAroundPivot(rotationAngle, pivot);
 		// The angle advances by 20 degrees per second, independent of frame rate, for example 20 *
 		// 0.5 s = 10 degrees.

@@ -855,7 +855,7 @@ public class Main : MonoBehaviour
 			
 			if (touch.phase == TouchPhase.Moved)
 			{
-				if (createRoomBodyArea.rect.Contains(touch.position))
+				if (viewRoomsWrapperArea.rect.Contains(new Vector2(touch.position.x, Screen.height - touch.position.y)))
 				{
 					gridYposition -= touch.deltaPosition.y * swipeScrollSpeed;
 					gridYposition = Mathf.Clamp(gridYposition, -roomGridHeight + viewRoomsGroupArea.height, 0);
@@ -921,6 +921,7 @@ public class Main : MonoBehaviour
 		else
 		{
 			Debug.Log(eventObj.getResult());
+			StartCoroutine(FromLoadingToMainMenu());
 		}
 	}
 	
@@ -933,7 +934,7 @@ public class Main : MonoBehaviour
 			myGame.GetLiveRoomInfo(roomData.getId());
 		}
 
-		roomGridHeight = eventObj.getRoomsData().Count() * roomButtonHeight;
+		roomGridHeight = rooms.Count * roomButtonHeight;
 		gridYposition = 0;
 
 		if (currentGuiPage == GuiPage.Loading)
@@ -1025,6 +1026,7 @@ public class Main : MonoBehaviour
 		};
 		
 		rooms.Add(newRoomInfo);
+		roomGridHeight = rooms.Count * roomButtonHeight;
 	}
 	
 	private void OnEnable()

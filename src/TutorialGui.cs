@@ -16,6 +16,7 @@ public class TutorialGui : MonoBehaviour
     private Rect butifarrinArea;
     private Rect notificationGlobeArea;
     private Main mainGui;
+    private bool exiting;
 
     public Texture2D backgroundTexture;
     public GUISkin mySkin;
@@ -110,8 +111,10 @@ public class TutorialGui : MonoBehaviour
 
         // An invisible button over the whole screen, drawn last, so a click anywhere closes the
         // overlay.
-        if (GUI.Button(new Rect(0, 0, Screen.width, Screen.height), string.Empty, "label"))
+        if (GUI.Button(new Rect(0, 0, Screen.width, Screen.height), string.Empty, "label") && !exiting)
         {
+            exiting = true;
+            StopAllCoroutines();
             StartCoroutine(ExitTutorial());
         }   
     }

@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class UiRepositioner : MonoBehaviour
 {
-    private Vector2 originalPosition;
+    private Vector3 originalPosition;
 
     // Use this for initialization
     void Start()

@@ -128,6 +128,7 @@ namespace UnityEngine
     {
         internal bool awoken, started;
         public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
+        public void StopAllCoroutines() { Engine.coroutines.ForEach(c => c.done |= c.owner == this); }
     }
 
     public class Transform : Component
