@@ -266,7 +266,7 @@ public class Main : MonoBehaviour
 		logoArea = GuiHelper.GetAlignedArea(535, 220, ScreenAlignment.Left, headerSpace);
 		headerButtonsArea = new BRect(GuiHelper.GetAlignedArea(345, 64, ScreenAlignment.BottomRight, headerSpace));
 		headerButtonsOriginalX = headerButtonsArea.x;
-		headerButtonSize = GuiHelper.GetScaledHeight(64);
+		headerButtonSize = GuiHelper.GetScaledHeight(headerButtonSize);
 		
 		// Setting section title position
 		sectionTitleArea = GuiHelper.GetAlignedArea(400, 100, ScreenAlignment.Right, headerSpace);
@@ -790,8 +790,8 @@ public class Main : MonoBehaviour
 			for (var entry=0; entry < rooms.Count; entry++)
 			{
 				RoomInfo roomInfo = rooms[entry];
-				float xPosition = gridYposition + entry*roomButtonHeight;
-				Rect roomArea = new Rect(0, xPosition, viewRoomsGroupArea.width, roomButtonHeight);
+				float yPosition = gridYposition + entry*roomButtonHeight;
+				Rect roomArea = new Rect(0, yPosition, viewRoomsGroupArea.width, roomButtonHeight);
 				if (GUI.Button(roomArea, string.Empty, entry % 2 != 0 ? "Dark Grey Button" : "Grey Button"))
 				{
 					audio.PlayOneShot(confirmSound);
