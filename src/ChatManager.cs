@@ -72,9 +72,8 @@ public class ChatManager : MonoBehaviour {
 			string newWord = (word.Length > maxWordLength) ? word.Remove(maxWordLength - 1) : word;
 			message = message + newWord + " ";
 		}
-		// With an empty array, TrimEnd removes trailing whitespace, including the space added
-		// after the last word.
-		message = message.TrimEnd(new char[0]);
+		// TrimEnd removes trailing whitespace, including the space added after the last word.
+		message = message.TrimEnd();
 
 		// Final chat text
 		message = "\n" + "<b>" + eventObj.getSender() + ":</b> " + message;
