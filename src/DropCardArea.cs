@@ -217,10 +217,6 @@ public class DropCardArea : MonoBehaviour {
 	public void SetTriumphImageOnPlayer(string player, Sprite selectedSuitSprite)
 	{
 		Image suitImage = positions[player].Find("Canvas/SuitImage").GetComponent<Image>();
-		// Re-assigning the same colour changes nothing; the fade coroutine below sets alpha from
-		// zero anyway.
-		Color suitColor = suitImage.color;
-		suitImage.color = suitColor;
 		suitImage.sprite = selectedSuitSprite;
 		// Centred first; SetScoreModifier moves it aside if a score mark joins it.
 		suitImage.rectTransform.localPosition = new Vector2(0, suitImage.rectTransform.localPosition.y);
